@@ -13,9 +13,11 @@ public static class Program {
 		}
 	}
 
-	// A portrait screen; frames run until the loader, build index 0, has handed over to the game.
+	// A portrait screen and a seeded Random, so that the same commands play the same game; frames
+	// run until the loader, build index 0, has handed over to the game.
 	public static void Start(bool debug, bool ios) {
 		Engine.Reset();
+		UnityEngine.Random.seed = 1;
 		Screen.width = 1080;
 		Screen.height = 1920;
 		Input.mousePosition = new Vector3();

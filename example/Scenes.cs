@@ -104,6 +104,7 @@ public static class Scenes {
 		ChangeSpriteOnDamage cracks = player.AddComponent<ChangeSpriteOnDamage>();
 		cracks.sprite = new Sprite("Cracked Core", 1.2f, 1.2f);
 		cracks.healthBelow = 30;
+		player.AddComponent<GameOverOnDeath>();
 		GameObject shield = Child(Body("Shield", "Shield", "Shield", 1), player, 1.6f);
 		shield.AddComponent<DeflectProjectiles>();
 		shield.AddComponent<AudioSource>();
@@ -133,19 +134,20 @@ public static class Scenes {
 		return shot;
 	}
 
-	static GameObject Enemy(string name, float health) {
+	static GameObject Enemy(string name, int points, float health) {
 		GameObject enemy = Body(name, "Enemy", "Enemies", 0.5f);
 		Health h = enemy.AddComponent<Health>();
 		h.initial = h.max = health;
 		Rigidbody2D body = enemy.AddComponent<Rigidbody2D>();
 		body.mass = 4;
 		body.drag = 2;
+		enemy.AddComponent<ScoreOnDeath>().points = points;
 		return enemy;
 	}
 
 	// Keeps its range, hovers, faces the player, dodges when aiming at the shield and shoots.
 	static GameObject Shooter() {
-		GameObject enemy = Enemy("Shooter", 20);
+		GameObject enemy = Enemy("Shooter", 10, 20);
 		enemy.AddComponent<StayOnScreenAfterEnter>().margin = 0.5f;
 		StayInRangeOfPlayer stay = enemy.AddComponent<StayInRangeOfPlayer>();
 		stay.thrust = 40;
@@ -177,7 +179,7 @@ public static class Scenes {
 	}
 
 	static GameObject Crasher() {
-		GameObject enemy = Enemy("Crasher", 10);
+		GameObject enemy = Enemy("Crasher", 5, 10);
 		CrashIntoPlayer crash = enemy.AddComponent<CrashIntoPlayer>();
 		crash.thrust = 24;
 		crash.angularVelocity = 180;
@@ -186,7 +188,7 @@ public static class Scenes {
 	}
 
 	static GameObject Drifter() {
-		GameObject enemy = Enemy("Drifter", 10);
+		GameObject enemy = Enemy("Drifter", 5, 10);
 		StayInRangeOfPlayer stay = enemy.AddComponent<StayInRangeOfPlayer>();
 		stay.thrust = 24;
 		stay.minDistance = stay.maxDistance = 0;

@@ -43,7 +43,7 @@ public class AvoidShield : MonoBehaviour {
 	IEnumerator Avoid() {
 		while(true) {			
 			Vector2 forward = shotSpawnPoint.TransformDirection(-Vector2.up);
-			RaycastHit2D hit = Physics2D.Raycast(shotSpawnPoint.position, forward, Mathf.Infinity, LayerMask.NameToLayer("Shield"));
+			RaycastHit2D hit = Physics2D.Raycast(shotSpawnPoint.position, forward, Mathf.Infinity, LayerMask.GetMask("Shield"));
 
 			if (hit.collider != null && hit.collider.tag == "Shield") {
 				shouldReact = true;  
