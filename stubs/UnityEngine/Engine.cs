@@ -11,7 +11,7 @@ namespace UnityEngine {
 
 	public static class Engine {
 
-		public const float FixedStep = 0.02f;
+		internal const float FixedStep = 0.02f;
 
 		// The start registers a builder for each build index of its scenes.
 		public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
