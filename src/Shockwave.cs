@@ -20,7 +20,7 @@ public class Shockwave : MonoBehaviour {
             
             // The push falls off linearly: full at the centre, half at 7.5 of 15, and none at the
             // edge.
-            float intensity = 1.0f - direction.magnitude / radius;
+            float intensity = Mathf.Clamp(1.0f - direction.magnitude / radius, 0, 1);
 
             // A single impulse is applied at Start. An enemy exactly at the centre gets a zero
             // direction and is not pushed.
