@@ -42,26 +42,26 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_LoaderKeepsItsObjectAndLoadsTheGame() {
+	public void LoaderKeepsItsObjectAndLoadsTheGame() {
 		Assert.NotNull(Object.FindObjectOfType<DontDestroyOnLoad>());
 		Assert.NotNull(GameOverController.Instance);
 	}
 
 	[Fact]
-	public void J2_FramesLastOneSixtieth() {
+	public void FramesLastOneSixtieth() {
 		Engine.Step();
 		Assert.Equal(1 / 60f, Time.deltaTime, 5);
 	}
 
 	[Fact]
-	public void J3_AnalyticsStartWithTheProjectId() {
+	public void AnalyticsStartWithTheProjectId() {
 		UnityAnalytics.projectId = null;
 		Program.Start(false, false);
 		Assert.Equal("YOUR_UNITY_ANALYTICS_PROJECT_ID", UnityAnalytics.projectId);
 	}
 
 	[Fact]
-	public void J4_SignInAndTheLeaderboardOfEachPlatform() {
+	public void SignInAndTheLeaderboardOfEachPlatform() {
 		Assert.True(Social.localUser.authenticated);
 		Assert.Equal("googleplay.highscores", SocialPlatform.Instance.leaderboardID);
 		Program.Start(false, true);
@@ -69,21 +69,21 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_DebugCanvasOnlyInADevelopmentBuild() {
+	public void DebugCanvasOnlyInADevelopmentBuild() {
 		Assert.False(Object.FindObjectOfType<DebugController>().debugCanvas.activeSelf);
 		Program.Start(true, false);
 		Assert.True(Object.FindObjectOfType<DebugController>().debugCanvas.activeSelf);
 	}
 
 	[Fact]
-	public void J6_BackgroundFitsTheLongerSide() {
+	public void BackgroundFitsTheLongerSide() {
 		Wait(0.1f);
 		Assert.Equal(2, Object.FindObjectOfType<ResizeToScreen>().transform.localScale.x, 4);
 		Assert.Equal(20 / 7f, Object.FindObjectOfType<ResizePlaneToScreen>().transform.localScale.z, 4);
 	}
 
 	[Fact]
-	public void J7_BackgroundCirclesMoveWithASharedRadius() {
+	public void BackgroundCirclesMoveWithASharedRadius() {
 		Wait(1);
 		BackgroundShifter shifter = Object.FindObjectOfType<BackgroundShifter>();
 		var values = shifter.backgroundMaterial.values;
@@ -94,7 +94,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J8_ShieldTurnsTowardTheTouchAtItsSpeed() {
+	public void ShieldTurnsTowardTheTouchAtItsSpeed() {
 		Program.Run("touch 1080 960");
 		Wait(0.1f);
 		Assert.Equal(324, Player.transform.rotation.eulerAngles.z, 2);
@@ -103,7 +103,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_WavesFromOffScreenGrowAndStopWhenDisabled() {
+	public void WavesFromOffScreenGrowAndStopWhenDisabled() {
 		Waves.enabled = true;
 		for (int i = 0; i < 200 && Tagged("Enemy").Length == 0; i++) {
 			Engine.Step();
@@ -121,7 +121,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_ShooterFliesInKeepsRangeFacesThePlayerAndDodgesTheShield() {
+	public void ShooterFliesInKeepsRangeFacesThePlayerAndDodgesTheShield() {
 		Program.Run("touch 540 1920");
 		GameObject shooter = Spawn(0, 0, 12);
 		Wait(3);
@@ -133,7 +133,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_CrashersSpinAndCrashIntoThePlayer() {
+	public void CrashersSpinAndCrashIntoThePlayer() {
 		GameObject crasher = Spawn(1, 8, 0), drifter = Spawn(2, -8, 0);
 		Wait(0.5f);
 		Transform spikes = Child(crasher);
@@ -145,7 +145,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_OneShooterAtATimeFiresUntilGameOver() {
+	public void OneShooterAtATimeFiresUntilGameOver() {
 		GameObject a = Spawn(0, 0, -6), b = Spawn(0, 4, 0);
 		Wait(0.1f);
 		a.GetComponent<ShootAtPlayer>().enabled = b.GetComponent<ShootAtPlayer>().enabled = true;
@@ -159,7 +159,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_ShooterOutOfRangeLeavesTheLock() {
+	public void ShooterOutOfRangeLeavesTheLock() {
 		GameObject shooter = Spawn(0, 0, -9.5f);
 		shooter.GetComponent<StayInRangeOfPlayer>().enabled = false;
 		shooter.GetComponent<ShootAtPlayer>().enabled = true;
@@ -169,7 +169,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J12_ShieldBouncesShotsWithASound() {
+	public void ShieldBouncesShotsWithASound() {
 		Program.Run("touch 540 1920");
 		Rigidbody2D shot = Shoot(0, 4, 0, -5);
 		Wait(0.5f);
@@ -180,7 +180,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J13_HitsDamageShrinkShakeAndShockwave() {
+	public void HitsDamageShrinkShakeAndShockwave() {
 		Program.Run("touch 540 1920");
 		GameObject enemy = Spawn(0, 3, 0);
 		Shoot(0, -3, 0, 5);
@@ -199,7 +199,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J13_HealthEventsAndTheSpriteBelowItsThreshold() {
+	public void HealthEventsAndTheSpriteBelowItsThreshold() {
 		Health health = Player.GetComponent<Health>();
 		SpriteRenderer renderer = Player.GetComponent<SpriteRenderer>();
 		int damages = 0, outs = 0;
@@ -217,7 +217,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J14_ShotsGoOffScreenAfterTheirLifetimeOrOnImpact() {
+	public void ShotsGoOffScreenAfterTheirLifetimeOrOnImpact() {
 		Spawn(0, 3, 3);
 		Rigidbody2D leaving = Shoot(0, 9.5f, 0, 5), resting = Shoot(-3, -3, 0, 0), hitting = Shoot(1, 3, 5, 0);
 		Wait(1);
@@ -228,7 +228,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J15_KilledEnemyScoresOnce() {
+	public void KilledEnemyScoresOnce() {
 		GameObject enemy = Spawn(0, 3, 3);
 		Shoot(2, 3, 5, 0);
 		Shoot(4, 3, -5, 0);
@@ -238,7 +238,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J16_PlayerOutOfHealthEndsTheRun() {
+	public void PlayerOutOfHealthEndsTheRun() {
 		Waves.enabled = true;
 		ScoreManager.Instance.IncreaseScore(30);
 		Player.GetComponent<Health>().Damage(100);
@@ -252,7 +252,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J16_NotSignedInReportsNothingAndHidesTheLeaderboard() {
+	public void NotSignedInReportsNothingAndHidesTheLeaderboard() {
 		Social.localUser.authenticated = false;
 		Player.GetComponent<Health>().Damage(100);
 		Wait(0.1f);
@@ -264,7 +264,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J17_RestartClearsAndStartsOver() {
+	public void RestartClearsAndStartsOver() {
 		Waves.enabled = true;
 		Wait(2.5f);
 		Player.GetComponent<Health>().Damage(100);
@@ -282,7 +282,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J18_PauseStopsTimeAndAudioThenResumeRestoresTheScale() {
+	public void PauseStopsTimeAndAudioThenResumeRestoresTheScale() {
 		Time.timeScale = 0.5f;
 		Program.Run("pause");
 		float time = Time.time;
@@ -295,7 +295,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J19_LeaderboardShowsTheReportedScore() {
+	public void LeaderboardShowsTheReportedScore() {
 		ScoreManager.Instance.IncreaseScore(30);
 		Player.GetComponent<Health>().Damage(100);
 		Wait(0.1f);
