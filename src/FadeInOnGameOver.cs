@@ -12,15 +12,15 @@ public class FadeInOnGameOver : MonoBehaviour
     void OnEnable()
     {
         // Paired with OnDisable, so re-enabling never adds a duplicate handler.
-        SingletonMonoBehaviour<GameOverController>.Instance.OnGameOver += FadeIn;
+        GameOverController.Instance.OnGameOver += FadeIn;
     }
 
     void OnDisable()
     {
         // Instance can be null during teardown, so unsubscribe only when it exists.
-        if (SingletonMonoBehaviour<GameOverController>.Instance != null)
+        if (GameOverController.Instance != null)
         {
-            SingletonMonoBehaviour<GameOverController>.Instance.OnGameOver -= FadeIn;
+            GameOverController.Instance.OnGameOver -= FadeIn;
         }
     }
 
