@@ -12,11 +12,11 @@ public class Shockwave : MonoBehaviour {
         Collider2D[] projectileColliders = Physics2D.OverlapCircleAll(transform.position, radius, projectiles);
 
         foreach (Collider2D collider in enemyColliders) {
-            Transform t = collider.gameObject.GetComponent<Transform>();
+            Transform enemy = collider.gameObject.GetComponent<Transform>();
 
-            Rigidbody2D r = t.gameObject.GetComponent<Rigidbody2D>();
+            Rigidbody2D body = enemy.gameObject.GetComponent<Rigidbody2D>();
 
-            Vector2 direction = t.position - transform.position;
+            Vector2 direction = enemy.position - transform.position;
             
             // The push falls off linearly: full at the centre, half at 7.5 of 15, and none at the
             // edge.
@@ -24,7 +24,7 @@ public class Shockwave : MonoBehaviour {
 
             // A single impulse is applied at Start. An enemy exactly at the centre gets a zero
             // direction and is not pushed.
-            r.AddForce(direction.normalized * force * intensity, ForceMode2D.Impulse);
+            body.AddForce(direction.normalized * force * intensity, ForceMode2D.Impulse);
         }
 
         // Projectiles inside the radius are removed outright rather than pushed.
